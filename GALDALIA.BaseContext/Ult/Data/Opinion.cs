@@ -1,0 +1,8 @@
+namespace GALDALIA.Ult.Data
+{
+    public enum Opinion
+    {
+        UnPass = 0,
+        Pass = 1
+    }
+}

@@ -1,0 +1,7 @@
+namespace GALDALIA.Ult.Data
+{
+    public enum SubmitType
+    {
+        Submit
+    }
+}

@@ -1,0 +1,33 @@
+using System.Threading;
+using GALDALIA.BatchApprovalService.CommonServices;
+using Xunit;
+
+namespace GALDALIA.BatchApprovalService.Tests
+{
+    public class ProcessingTests
+    {
+        [Fact]
+        public void OnePollSubmitsEachPendingTaskAndRecordsTheEnginesAnswer()
+        {
+            Database.Clean();
+            Database.AddPurchasingRequest("PR-1", "P-1");
+            Database.AddEngineTask("T-1", "P-1", "CountryMD", @"CORP\bob");
+            Database.AddPendingTask("B-1", "P-1", "T-1", "7", "bob");
+            Database.AddPurchasingRequest("PR-2", "P-2");
+            Database.AddEngineTask("T-2", "P-2", "PlantManager", @"CORP\mallory");
+            Database.AddPendingTask("B-2", "P-2", "T-2", "7", "bob");
+
+            ThreadWithState worker = new ThreadWithState();
+            new Thread(worker.ThreadProcessing) { IsBackground = true }.Start();
+            Database.WaitFor("SELECT COUNT(*) FROM LogBatchApprovalTasks HAVING COUNT(*) = 2");
+
+            Assert.Equal("0|PR-1", Database.Scalar("SELECT CONCAT_WS('|', ApprovalStatus, BusinessId) FROM BatchApprovalTasks WHERE BatchApprovalTasksId = 'B-1'"));
+            Assert.Equal("0|", Database.Scalar("SELECT CONCAT_WS('|', ApprovalStatus, Remark) FROM LogBatchApprovalTasks WHERE BatchApprovalTasksId = 'B-1'"));
+            Assert.Equal(@"Completed|Pass|Approved|CORP\carol;CORP\dave|500.00|600.00", Database.Scalar("SELECT CONCAT_WS('|', Status, Opinion, Comments, AssignedUsers, DOA_DaYuDengYu, DOA_XiaoYu) FROM EngineTasks WHERE TaskId = 'T-1'"));
+
+            Assert.Equal("1|PR-2", Database.Scalar("SELECT CONCAT_WS('|', ApprovalStatus, BusinessId) FROM BatchApprovalTasks WHERE BatchApprovalTasksId = 'B-2'"));
+            Assert.Equal(@"1|Task T-2 is held by CORP\mallory, not by CORP\bob", Database.Scalar("SELECT CONCAT_WS('|', ApprovalStatus, Remark) FROM LogBatchApprovalTasks WHERE BatchApprovalTasksId = 'B-2'"));
+            Assert.Equal("Open", Database.Scalar("SELECT Status FROM EngineTasks WHERE TaskId = 'T-2'"));
+        }
+    }
+}
