@@ -12,10 +12,14 @@ namespace GALDALIA.BatchApprovalService
     public class StartService : System.ServiceProcess.ServiceBase
     {
         /// <summary>
-        /// Set by pause and stop and checked only in OnStart; the worker thread never reads it, so
-        /// pausing does not halt polling.
+        /// The worker's state, handed to its thread in OnStart.
         /// </summary>
-        private bool isStop = false;
+        private readonly BatchApprovalService.CommonServices.ThreadWithState tws = new BatchApprovalService.CommonServices.ThreadWithState();
+
+        /// <summary>
+        /// Set by pause and stop, cleared by continue; the worker reads it before each poll.
+        /// </summary>
+        private bool isStop { get { return tws.isStop; } set { tws.isStop = value; } }
 
         #region    必需的设计器变量
         /// <summary>
@@ -28,13 +32,13 @@ namespace GALDALIA.BatchApprovalService
         {
             this.InitializeComponent();
 
-            // Pause and continue are accepted, but they only log and toggle the flag.
+            // Pause and continue log and toggle the flag that halts and resumes processing.
             this.CanPauseAndContinue = true;
             this.CanStop = true;
             this.isStop = false;
         }
         /// <summary>
-        /// Marks the service paused; the running worker keeps processing tasks.
+        /// Marks the service paused; the worker processes nothing until continue.
         /// </summary>
         protected override void OnPause()
         {
@@ -49,8 +53,7 @@ namespace GALDALIA.BatchApprovalService
         }
 
         /// <summary>
-        /// Sets the flag and logs; the worker is a foreground thread that is not signalled, so it
-        /// stops only when the process ends.
+        /// Sets the flag and logs; the worker is a background thread, so it ends with the process.
         /// </summary>
         protected override void OnStop()
         {
@@ -71,10 +74,9 @@ namespace GALDALIA.BatchApprovalService
                 // isStop is false on a fresh start, so a worker thread is always created here.
                 if (!isStop)
                 {
-                    BatchApprovalService.CommonServices.ThreadWithState tws = new BatchApprovalService.CommonServices.ThreadWithState();
-
                     //创建线程对象 指定方法
                     Thread t = new Thread(new ThreadStart(tws.ThreadProcessing));
+                    t.IsBackground = true;
                     //启动线程
                     t.Start();
                 }

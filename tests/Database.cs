@@ -73,14 +73,14 @@ namespace GALDALIA.BatchApprovalService.Tests
         }
 
         /// <summary>
-        /// Polls until the query returns a value, for at most a minute.
+        /// Polls until done, for at most a minute.
         /// </summary>
-        public static void WaitFor(string sql, params object[] values)
+        public static void WaitUntil(Func<bool> done)
         {
             DateTime limit = DateTime.Now.AddMinutes(1);
-            while (Scalar(sql, values) == null)
+            while (!done())
             {
-                Assert.True(DateTime.Now < limit, "timed out waiting for: " + sql);
+                Assert.True(DateTime.Now < limit, "timed out");
                 Thread.Sleep(500);
             }
         }

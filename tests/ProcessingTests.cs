@@ -19,7 +19,9 @@ namespace GALDALIA.BatchApprovalService.Tests
 
             ThreadWithState worker = new ThreadWithState();
             new Thread(worker.ThreadProcessing) { IsBackground = true }.Start();
-            Database.WaitFor("SELECT COUNT(*) FROM LogBatchApprovalTasks HAVING COUNT(*) = 2");
+            Database.WaitUntil(() => Database.Scalar("SELECT COUNT(*) FROM LogBatchApprovalTasks HAVING COUNT(*) = 2") != null);
+            // Paused, so that its later polls leave the other tests' tasks alone.
+            worker.isStop = true;
 
             Assert.Equal("0|PR-1", Database.Scalar("SELECT CONCAT_WS('|', ApprovalStatus, BusinessId) FROM BatchApprovalTasks WHERE BatchApprovalTasksId = 'B-1'"));
             Assert.Equal("0|", Database.Scalar("SELECT CONCAT_WS('|', ApprovalStatus, Remark) FROM LogBatchApprovalTasks WHERE BatchApprovalTasksId = 'B-1'"));

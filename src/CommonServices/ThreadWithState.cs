@@ -10,6 +10,11 @@ namespace GALDALIA.BatchApprovalService.CommonServices
     // 包含了线程将要运行的数据和代码入口方法，入口方法不接受任何参数
     public class ThreadWithState
     {
+        /// <summary>
+        /// Set while the service is paused or stopped: a poll then processes nothing.
+        /// </summary>
+        public volatile bool isStop;
+
         // 唯一的实例方法，不接受参数，并没有返回值
         public void ThreadProcessing()
         {
@@ -34,8 +39,8 @@ namespace GALDALIA.BatchApprovalService.CommonServices
                     var bllBatch = new Cooper.Ult.BpmBusinessServices.BusinessServices.BatchApproval.Business.BatchApprovalTasksBusiness(Cooper.Ult.BpmBusinessServices.ConfigInfo.DB.ConnStr, Cooper.Ult.BpmBusinessServices.ConfigInfo.DB.DbType);
 
                     // Pending tasks are read through an open data reader, which keeps its
-                    // connection busy while every task below is submitted and logged.
-                    System.Data.IDataReader idr = bllBatch.GetBatchTasks(null, bill, dic, rm);
+                    // connection busy while every task below is submitted and logged; none while paused.
+                    System.Data.IDataReader idr = isStop ? null : bllBatch.GetBatchTasks(null, bill, dic, rm);
 
                     //有任务进行处理
                     try
