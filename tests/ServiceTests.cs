@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Threading;
+using GALDALIA.BatchApprovalService.CommonServices;
 using Xunit;
 
 namespace GALDALIA.BatchApprovalService.Tests
@@ -41,5 +42,19 @@ namespace GALDALIA.BatchApprovalService.Tests
             Assert.Equal("Open", Database.Scalar("SELECT Status FROM EngineTasks WHERE TaskId = 'T-1'"));
         }
 
+        [Fact]
+        public void AFailingLoopMailsTheAdministratorLogsTheErrorAndStopsTheService()
+        {
+            Database.Clean();
+            Database.AddPendingTask("B-1", "P-1", "T-1", "abc", "bob");
+            int errors = ReadLog("Error").Length;
+
+            // No service runs here, so the stand-in ServiceController's stop fails.
+            Assert.Throws<InvalidOperationException>(() => new ThreadWithState().ThreadProcessing());
+
+            Assert.Equal("admin@example.com", Database.Scalar("SELECT MailTo FROM Emailer"));
+            Assert.Contains("BATCH-APPROVAL-01", (string)Database.Scalar("SELECT Body FROM Emailer"));
+            Assert.Contains("邮件发送给管理员[成功]", ReadLog("Error").Substring(errors));
+        }
     }
 }

@@ -14,11 +14,11 @@ namespace GALDALIA.BatchApprovalService.CommonServices
 
 
         /// <summary>
-        /// BaseDirectory normally ends with a backslash, so this path gets a doubled separator; the
-        /// system config path below is joined without one.
+        /// Both paths are joined with a separator, so they hold whether or not BaseDirectory ends with
+        /// one (under mono-service it does not).
         /// </summary>
         private static readonly string Path_DA = AppDomain.CurrentDomain.BaseDirectory + @"\DA.xml";     //NOTE：数据库配置
-        private static readonly string Path_SysConfig = AppDomain.CurrentDomain.BaseDirectory + @"Config\System\Config.xml";
+        private static readonly string Path_SysConfig = AppDomain.CurrentDomain.BaseDirectory + @"\Config\System\Config.xml";
 
         public ConfigInfo2()
         { }
