@@ -4,14 +4,14 @@ CREATE TABLE IF NOT EXISTS EngineTasks (
     TaskId VARCHAR(50) NOT NULL PRIMARY KEY,
     ProcessId VARCHAR(50) NOT NULL,
     StepLabel VARCHAR(50) NOT NULL,
-    UserName VARCHAR(100) NOT NULL,                  -- who holds the task: Domain\LoginName
+    UserName VARCHAR(100) NOT NULL, -- who holds the task: Domain\LoginName
     NextStepUsers VARCHAR(1000) NOT NULL DEFAULT '', -- the next step's users, separated by ;
-    Status VARCHAR(20) NOT NULL DEFAULT 'Open',      -- Open or Completed
+    Status VARCHAR(20) NOT NULL DEFAULT 'Open', -- Open or Completed
     -- what completing the task recorded
-    Opinion VARCHAR(20) NULL,
-    Comments VARCHAR(1000) NULL,
-    AssignedUsers VARCHAR(1000) NULL,
-    DOA_DaYuDengYu DECIMAL(18, 2) NULL,
-    DOA_XiaoYu DECIMAL(18, 2) NULL,
-    CompletedDate DATETIME NULL
+    Opinion VARCHAR(20),
+    Comments VARCHAR(1000),
+    AssignedUsers VARCHAR(1000),
+    DOA_DaYuDengYu DECIMAL(18, 2),
+    DOA_XiaoYu DECIMAL(18, 2),
+    CompletedDate DATETIME
 );
