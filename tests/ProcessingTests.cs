@@ -16,6 +16,9 @@ namespace GALDALIA.BatchApprovalService.Tests
             Database.AddPurchasingRequest("PR-2", "P-2");
             Database.AddEngineTask("T-2", "P-2", "PlantManager", @"CORP\mallory");
             Database.AddPendingTask("B-2", "P-2", "T-2", "7", "bob");
+            // No PR for P-0: the task is skipped and the others still processed.
+            Database.AddEngineTask("T-0", "P-0", "PlantManager", @"CORP\bob");
+            Database.AddPendingTask("B-0", "P-0", "T-0", "7", "bob");
 
             ThreadWithState worker = new ThreadWithState();
             new Thread(worker.ThreadProcessing) { IsBackground = true }.Start();
@@ -30,6 +33,9 @@ namespace GALDALIA.BatchApprovalService.Tests
             Assert.Equal("1|PR-2", Database.Scalar("SELECT CONCAT_WS('|', ApprovalStatus, BusinessId) FROM BatchApprovalTasks WHERE BatchApprovalTasksId = 'B-2'"));
             Assert.Equal(@"1|Task T-2 is held by CORP\mallory, not by CORP\bob", Database.Scalar("SELECT CONCAT_WS('|', ApprovalStatus, Remark) FROM LogBatchApprovalTasks WHERE BatchApprovalTasksId = 'B-2'"));
             Assert.Equal("Open", Database.Scalar("SELECT Status FROM EngineTasks WHERE TaskId = 'T-2'"));
+
+            Assert.Null(Database.Scalar("SELECT ApprovalStatus FROM BatchApprovalTasks WHERE BatchApprovalTasksId = 'B-0'"));
+            Assert.Null(Database.Scalar("SELECT MailTo FROM Emailer"));
         }
     }
 }

@@ -119,9 +119,8 @@ namespace GALDALIA.BatchApprovalService.CommonServices
 
                                 System.Data.DataTable dt = new Cooper.Ult.BpmBusinessServices.BusinessServices.PurchasingRequestProcessV2.Business.PurchasingRequestBusiness().GetPurchasingRequestByProcessId(null, pr, dic, rm);
 
-                                // Only a null table skips the task; an empty table makes Rows[0]
-                                // throw and stops the service.
-                                if (dt != null)
+                                // A null or empty table (no PR for the process) skips the task.
+                                if (dt != null && dt.Rows.Count > 0)
                                 {
                                     System.Data.DataRow row = dt.Rows[0];
                                     pr.Id = row["Id"].ToString();
