@@ -21,10 +21,12 @@ namespace GALDALIA.BatchApprovalService.Tests
             Database.AddPendingTask("B-0", "P-0", "T-0", "7", "bob");
 
             ThreadWithState worker = new ThreadWithState();
-            new Thread(worker.ThreadProcessing) { IsBackground = true }.Start();
+            Thread thread = new Thread(worker.ThreadProcessing) { IsBackground = true };
+            thread.Start();
             Database.WaitUntil(() => Database.Scalar("SELECT COUNT(*) FROM LogBatchApprovalTasks HAVING COUNT(*) = 2") != null);
-            // Paused, so that its later polls leave the other tests' tasks alone.
-            worker.isStop = true;
+            // Aborted as Mono ends a background thread when the service stops, which mails no one.
+            thread.Abort();
+            thread.Join();
 
             Assert.Equal("0|PR-1", Database.Scalar("SELECT CONCAT_WS('|', ApprovalStatus, BusinessId) FROM BatchApprovalTasks WHERE BatchApprovalTasksId = 'B-1'"));
             Assert.Equal("0|", Database.Scalar("SELECT CONCAT_WS('|', ApprovalStatus, Remark) FROM LogBatchApprovalTasks WHERE BatchApprovalTasksId = 'B-1'"));

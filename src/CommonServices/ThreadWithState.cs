@@ -255,7 +255,8 @@ namespace GALDALIA.BatchApprovalService.CommonServices
                     System.Threading.Thread.Sleep(2 * 1000 * 60);
                 }
             }
-            catch (Exception ex)
+            // A thread abort is the host ending the worker on stop, not a failure.
+            catch (Exception ex) when (!(ex is System.Threading.ThreadAbortException))
             {
                 // Runs once when the loop fails; it queues an email, logs, and then stops the
                 // service.
