@@ -78,7 +78,7 @@ namespace GALDALIA.BatchApprovalService.CommonServices
                                 // UserId must parse as an int, otherwise the service stops.
                                 user.UserId = Convert.ToInt32(userId);
                                 user.UserGuid = userLoginName;
-                                user.UserCode = userId.ToString();
+                                user.UserCode = userId;
                                 user.UserLoginName = userLoginName;
                                 user.UserRealName = userRealName;
                                 user.UserState = 1;
@@ -102,8 +102,7 @@ namespace GALDALIA.BatchApprovalService.CommonServices
                                 // A fresh result object per task, so errors from the previous task
                                 // do not leak into this one's status.
                                 rm = new ResultMessage();
-                                var args = new GetUltArgs();
-                                args = new Cooper.Ult.BpmBusinessServices.CommonServices.Core.UltimusArgsBase().GetUltArgsInfo(taskId, bl.PageType, processId, user.UserCode, user.DomainUserName, rm);
+                                var args = new Cooper.Ult.BpmBusinessServices.CommonServices.Core.UltimusArgsBase().GetUltArgsInfo(taskId, bl.PageType, processId, user.UserCode, user.DomainUserName, rm);
 
                                 var info = new CurrentApprovalInfo();
                                 // Any opinion value other than Pass's underlying number is treated
@@ -228,7 +227,7 @@ namespace GALDALIA.BatchApprovalService.CommonServices
                                     billLogBatch.UserLoginName = userLoginName;
                                     billLogBatch.UserRealName = userRealName;
                                     billLogBatch.DomainUserName = domainUserName;
-                                    billLogBatch.Opinion = Convert.ToInt32(opinion);
+                                    billLogBatch.Opinion = opinion;
                                     billLogBatch.Comments = comments;
                                     billLogBatch.BusinessId = bill.BusinessId;
                                     billLogBatch.Remark = approvalInfo;
@@ -270,7 +269,7 @@ namespace GALDALIA.BatchApprovalService.CommonServices
                 bill.MailCc = string.Empty;
                 bill.MailBcc = string.Empty;
                 bill.Subject = string.Format("主题：服务（{0}）异常", Utility.serviceName);
-                bill.Body = s + @"<br/><br/>所属机器：" + ConfigInfo2.Key.GetInstance().MachineName + @"<br/><br/>邮件异常信息：<br/>" + ex.Message.ToString();
+                bill.Body = s + @"<br/><br/>所属机器：" + ConfigInfo2.Key.GetInstance().MachineName + @"<br/><br/>邮件异常信息：<br/>" + ex.Message;
 
                 var bllEmailer = new Cooper.Ult.BpmBusinessServices.CommonServices.Business.EmailerBusiness(Cooper.Ult.BpmBusinessServices.ConfigInfo.DB.ConnStr, Cooper.Ult.BpmBusinessServices.ConfigInfo.DB.DbType);
                 // The email is only queued as a task; Status 0 here means queued, not delivered.
