@@ -14,7 +14,7 @@ namespace GALDALIA.BatchApprovalService
         /// <summary>
         /// The worker's state, handed to its thread in OnStart.
         /// </summary>
-        private readonly BatchApprovalService.CommonServices.ThreadWithState tws = new BatchApprovalService.CommonServices.ThreadWithState();
+        private readonly ThreadWithState tws = new ThreadWithState();
 
         /// <summary>
         /// Set by pause and stop, cleared by continue; the worker reads it before each poll.
